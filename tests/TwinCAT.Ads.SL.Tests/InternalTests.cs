@@ -16,6 +16,15 @@ namespace TwinCAT.Ads.SL.Tests
         }
 
         [Fact]
+        public void DtTextToValueAndBack()
+        {
+            Assert.Equal(1273671910, new DT("2010-05-12-13:45:10").Value);
+            Assert.Equal("2010-05-12-13:45:10", new DT(1273671910).ToString());
+            Assert.Equal("1999-12-31-23:59:59", new DT("1999-12-31-23:59:59").ToString());
+            Assert.Equal(0, new DT("2010-05-12").Value);
+        }
+
+        [Fact]
         public void TimeTextToMillisecondsAndBack()
         {
             Assert.Equal(3723004, new TIME("1h2m3s4ms").Value);

@@ -28,7 +28,7 @@ namespace TwinCAT.Ads.SL.Internal
         #region Parsing
         protected override long Parse(String s)
         {
-            Regex r = new Regex(@"(?<year>(19[7-9]\d)|(2\d\d\d))-(?<month>(0?[1-9])|(1[0-2]))-(?<day>(0?[1-9])|([1-2]d)|(3[0-1]))");
+            Regex r = new Regex(@"(?<year>(19[7-9]\d)|(2\d\d\d))-(?<month>(0?[1-9])|(1[0-2]))-(?<day>(0?[1-9])|([1-2]\d)|(3[0-1]))-(?<hour>([0-1]?\d)|(2[0-3])):(?<min>[0-5]?\d):(?<sec>[0-5]?\d)");
 
             Match m = r.Match(s);
             if (m.Success && m.Length == s.Length) 
