@@ -34,6 +34,14 @@ namespace TwinCAT.Ads.SL.Tests
         }
 
         [Fact]
+        public void TimeReadsMsAsMillisecondsAndLoneMAsMinutes()
+        {
+            Assert.Equal(5, new TIME("5ms").Value);
+            Assert.Equal(3600005, new TIME("1h5ms").Value);
+            Assert.Equal(120000, new TIME("2m").Value);
+        }
+
+        [Fact]
         public void TodTextToMillisecondsSinceMidnightAndBack()
         {
             Assert.Equal(45015250, new TOD("12:30:15.250").Value);

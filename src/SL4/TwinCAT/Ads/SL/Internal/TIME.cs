@@ -28,7 +28,7 @@ namespace TwinCAT.Ads.SL.Internal
         #region Parsing
 		protected override long Parse(string s)
 		{
-			Regex r = new Regex(@"((?<day>\d+(\.\d*)?)d_?)?((?<hour>\d+(\.\d*)?)h_?)?((?<min>\d+(\.\d*)?)m_?)?((?<sec>\d+(\.\d*)?)s_?)?((?<msec>\d+(\.\d*)?)ms_?)?");
+			Regex r = new Regex(@"((?<day>\d+(\.\d*)?)d_?)?((?<hour>\d+(\.\d*)?)h_?)?((?<min>\d+(\.\d*)?)m_?)?((?<sec>\d+(\.\d*)?)s_?)?((?<msec>\d+(\.\d*)?)ms_?)?$");
 	        Match m = r.Match(s);
 			if(m.Success && m.Length == s.Length)
 			{
