@@ -30,13 +30,13 @@ namespace TwinCAT.Ads.SL
 
         public DateTime ReadPlcDATE()
         {
-            return new Internal.DATE((long)ReadUInt32()).Date;
+            return new Internal.DATE(ReadUInt32()).Date;
 
         }
 
         public TimeSpan ReadPlcTIME()
         {
-            return new Internal.TIME((long)ReadUInt32()).Time;
+            return new Internal.TIME(ReadUInt32()).Time;
         }
 
 

@@ -28,7 +28,7 @@ namespace TwinCAT.Ads.SL.Internal
             if(dateValue < 0 || dateValue > uint.MaxValue)
                 throw new ArgumentOutOfRangeException();
 
-            internalDateValue = (uint)dateValue; 
+            internalDateValue = dateValue; 
         }
 
         public DateBase(DateTime date)
@@ -61,7 +61,7 @@ namespace TwinCAT.Ads.SL.Internal
                 if(value < 0 || value > uint.MaxValue)
                         throw new ArgumentOutOfRangeException();
 
-                internalDateValue = (uint)value; 
+                internalDateValue = value; 
             }
         }
 
