@@ -18,10 +18,10 @@ namespace TwinCAT.Ads.SL.Internal
         #region ToString
         public override string ToString()
         {
-            TimeSpan date = TimeBase.ValueToTime(this.internalTimeValue);
+            TimeSpan time = TimeBase.ValueToTime(this.internalTimeValue);
 
             return String.Format("{0}m{1}s{2}ms", 
-                (date.Days * 24 + date.Hours) * 60 + date.Minutes, date.Seconds, date.Milliseconds);
+                (time.Days * 24 + time.Hours) * 60 + time.Minutes, time.Seconds, time.Milliseconds);
         }
         #endregion
 

@@ -15,10 +15,10 @@ namespace TwinCAT.Ads.SL.Internal
         #region ToString
         public override string ToString()
         {
-            TimeSpan date = TimeBase.ValueToTime(this.internalTimeValue);
+            TimeSpan time = TimeBase.ValueToTime(this.internalTimeValue);
 
             return String.Format("{0}:{1:D2}:{2:D2}.{3}", 
-                date.Days * 24 + date.Hours, date.Minutes, date.Seconds, date.Milliseconds);
+                time.Days * 24 + time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
         }
         #endregion
 

@@ -84,18 +84,18 @@ namespace TwinCAT.Ads.SL.Internal
             uint days = 0, hours = 0, minutes = 0, seconds = 0;
 
             days = (uint)timeValue / (24 * 60 * 60 * 1000);
-            uint tmp = (uint)timeValue % (24 * 60 * 60 * 1000);
+            uint milliseconds = (uint)timeValue % (24 * 60 * 60 * 1000);
             
-            hours = tmp / (60 * 60 * 1000);
-            tmp %= (60 * 60 * 1000);
+            hours = milliseconds / (60 * 60 * 1000);
+            milliseconds %= (60 * 60 * 1000);
 
-            minutes = tmp / (60 * 1000);
-            tmp %= (60 * 1000);
+            minutes = milliseconds / (60 * 1000);
+            milliseconds %= (60 * 1000);
 
-            seconds = tmp / 1000;
-            tmp %= 1000;
+            seconds = milliseconds / 1000;
+            milliseconds %= 1000;
 
-            return new TimeSpan((int)days, (int)hours, (int)minutes, (int)seconds, (int)tmp);
+            return new TimeSpan((int)days, (int)hours, (int)minutes, (int)seconds, (int)milliseconds);
         }
         #endregion
     }
